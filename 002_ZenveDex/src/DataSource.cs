@@ -5,7 +5,7 @@ using Android.Runtime;
 using Android.Views;
 using Android.Widget;
 using Android.OS;
-using App6.MainPage;
+using static App6.MainPage;
 using Xamarin.Forms;
 
 /// <summary>

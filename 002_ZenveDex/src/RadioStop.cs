@@ -8,7 +8,7 @@ using Android.Widget;
 using Android.Views;
 using AndroidX.Core.App;
 using AndroidX.Core.Content;
-using App6.MainPage;
+using App6;
 
 
 /// <summary>

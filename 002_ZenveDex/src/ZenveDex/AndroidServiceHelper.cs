@@ -1,10 +1,11 @@
-using App6.MainPage;
+using static App6.MainPage;
 using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Runtime;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(ZenveDex.AndroidServiceHelper))]
 namespace ZenveDex {
     /// <summary>
     /// Platform side of IAndroidService, starting and stopping the status service and forwarding

@@ -4,7 +4,7 @@ using Android.App;
 using Android.Content;
 using Android.OS;
 using App6;
-using App6.MainPage;
+using static App6.MainPage;
 using AndroidX.Core.App;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;

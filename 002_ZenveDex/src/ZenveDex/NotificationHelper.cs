@@ -1,11 +1,12 @@
 using AndroidX.Core.App;
-using App6.MainPage;
+using static App6.MainPage;
 using Android.App;
 using Android.Content;
 using Android.OS;
 using Android.Widget;
 using Xamarin.Forms;
 
+[assembly: Dependency(typeof(ZenveDex.NotificationHelper))]
 namespace ZenveDex {
     /// <summary>
     /// Builds and updates the single custom notification. The RemoteViews instance is reused, so
