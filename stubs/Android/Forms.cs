@@ -73,11 +73,12 @@ namespace Xamarin.Forms.Platform.Android
             {
                 if (element is ActivityIndicator indicator)
                 {
-                    Console.WriteLine("loading indicator " + (indicator.IsRunning ? "on" : "off"));
+                    void Show() => Console.WriteLine("loading indicator " + (indicator.IsRunning ? "on" : "off"));
+                    Show();
                     indicator.PropertyChanged += (sender, e) =>
                     {
                         if (e.PropertyName == ActivityIndicator.IsRunningProperty.PropertyName)
-                            Console.WriteLine("loading indicator " + (indicator.IsRunning ? "on" : "off"));
+                            Show();
                     };
                 }
                 if (element is WebView webView)
