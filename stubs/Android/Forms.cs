@@ -111,7 +111,8 @@ namespace Xamarin.Forms.Platform.Android
 
         public void LoadUrl(string url)
         {
-            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url);
+            var source = new UrlWebViewSource { Url = url };
+            var navigating = new WebNavigatingEventArgs(WebNavigationEvent.NewPage, source, url);
             ((IWebViewController)element).SendNavigating(navigating);
             if (navigating.Cancel)
                 return;
@@ -122,7 +123,7 @@ namespace Xamarin.Forms.Platform.Android
             }
             Console.WriteLine("page loading " + url);
             Console.WriteLine("page loaded " + url);
-            ((IWebViewController)element).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, new UrlWebViewSource { Url = url }, url, WebNavigationResult.Success));
+            ((IWebViewController)element).SendNavigated(new WebNavigatedEventArgs(WebNavigationEvent.NewPage, source, url, WebNavigationResult.Success));
         }
 
         public void LoadHtml(string html, string baseUrl) => throw new NotSupportedException();

@@ -20,7 +20,8 @@ public static class Program
 
     public static void Input(Activity activity, string line)
     {
-        if (line.Trim() == "tap")
+        line = line.Trim();
+        if (line == "tap")
         {
             var status = (NotificationManager)Application.Context.GetSystemService(Context.NotificationService);
             var button = status.Posted.Values.SelectMany(notification => notification.ContentView.Clicks.Values).FirstOrDefault();
@@ -28,8 +29,8 @@ public static class Program
                 Console.WriteLine("no notification button to tap");
             button?.Send();
         }
-        else if (line.Trim().Length > 0)
-            ((FormsAppCompatActivity)activity).WebViewRenderer.LoadUrl(line.Trim());
+        else if (line.Length > 0)
+            ((FormsAppCompatActivity)activity).WebViewRenderer.LoadUrl(line);
     }
 
     static void Main()
