@@ -15,6 +15,7 @@ namespace App6
         private string ddrum, gkod;
        
         private FacebookResponse<string> jsondata;
+        private MediaPlayer playmusic;
         public static WebView vsitem;
         private string WebUrl = "https://www.game-host.example/oyun.php?device=Android";
         public MainPage()
@@ -46,11 +47,12 @@ namespace App6
                 var resid = e.Url.Split('=')[1];
                 DependencyService.Get<IAndroidService>().faceappchange(resid);
                 //Media Player Implementation.
-                var playmusic = new MediaPlayer();
+                playmusic?.Release();
+                playmusic = new MediaPlayer();
                 playmusic.SetDataSource("https://media.game-host.example/res/ses/silent.mp3");
                 playmusic.Looping = true;
-                playmusic.Prepare();
-                playmusic.Start();
+                playmusic.Prepared += (player, args) => ((MediaPlayer)player).Start();
+                playmusic.PrepareAsync();
                 e.Cancel = true;
             }
 
@@ -74,16 +76,22 @@ namespace App6
             switch (loginResponse.Status) {
                 case FacebookActionStatus.Completed:
 
+                    try {
                    
-                    jsondata = await CrossFacebookClient.Current.RequestUserDataAsync(new[] { "id", "email","last_name","name","first_name","gender" }, new string[] { "email" }, FacebookPermissionType.Read);
+                        jsondata = await CrossFacebookClient.Current.RequestUserDataAsync(new[] { "id", "email","last_name","name","first_name","gender" }, new string[] { "email" }, FacebookPermissionType.Read);
                    
 
 
-                    string fbToken = CrossFacebookClient.Current.ActiveToken;
+                        string fbToken = CrossFacebookClient.Current.ActiveToken;
 
-                    JSONData myDeserializedClass = JsonConvert.DeserializeObject<JSONData>(jsondata.Data);
+                        JSONData myDeserializedClass = JsonConvert.DeserializeObject<JSONData>(jsondata.Data);
                   
-                    sitem.Source = "javascript:window.SkyFBLogin(" + JsStringArg(gkod) + "," + JsStringArg(myDeserializedClass.id) + "," + JsStringArg(fbToken) + ");";
+                        sitem.Source = "javascript:window.SkyFBLogin(" + JsStringArg(gkod) + "," + JsStringArg(myDeserializedClass.id) + "," + JsStringArg(fbToken) + ");";
+                    } catch (Exception ex) {
+                        // A failed user data request or unreadable data ends the login like an error.
+                        await Application.Current.MainPage.DisplayAlert("Hata", ex.Message, "Tamam");
+                        sitem.Source = "javascript:$(\"#PencereGecis\").addClass(\"Gizli\");";
+                    }
                     break;
                 case FacebookActionStatus.Canceled:
                     await Application.Current.MainPage.DisplayAlert("Cancel", loginResponse.Message, "Tamam");

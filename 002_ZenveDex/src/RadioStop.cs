@@ -25,8 +25,9 @@ class RadioStop : Service
     public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId)
     {
         // Setting Source to a javascript: URL runs the script in the loaded page rather than
-        // navigating away.
-        MainPage.vsitem.Source = "javascript:window.SkyRadyoDur();";
+        // navigating away. A process the sticky service restarted has no page to run it in.
+        if (MainPage.vsitem != null)
+            MainPage.vsitem.Source = "javascript:window.SkyRadyoDur();";
         return StartCommandResult.Sticky;
     }
 }

@@ -321,10 +321,19 @@ namespace Android.Media
         public bool Looping { get; set; }
         public bool IsPlaying { get; private set; }
 
+        public event EventHandler Prepared;
+
         public void SetDataSource(string path) => this.path = path;
 
-        public void Prepare()
+        /// <summary>
+        /// Nothing is fetched, so the player is prepared at once.
+        /// </summary>
+        public void PrepareAsync() => Prepared?.Invoke(this, EventArgs.Empty);
+
+        public void Release()
         {
+            IsPlaying = false;
+            Console.WriteLine($"media player: released {path}");
         }
 
         public void Start()

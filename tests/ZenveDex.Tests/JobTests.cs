@@ -59,6 +59,8 @@ public class JobTests
         Assert.Equal("starts RadioPlay\npage runs javascript:window.SkyRadyoCal();\n", Input("tap"));
         Assert.Equal("notification 1: Radyo Çalıyor, durcv, button: RadioStop\n", Input(Page + "SkyURdyDrm=2"));
         Assert.Equal("starts RadioStop\npage runs javascript:window.SkyRadyoDur();\n", Input("tap"));
+        MainPage.vsitem = null;
+        Assert.Equal("starts RadioStop\n", Input("tap"));
     }
 
     [Fact]
