@@ -12,7 +12,7 @@ namespace App6
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class MainPage : ContentPage
     {
-        private string ddrum, gkod;
+        private string durum, gkod;
        
         private FacebookResponse<string> jsondata;
         private MediaPlayer playmusic;
@@ -39,13 +39,13 @@ namespace App6
 
         void WebViewControl_Navigating(object sender, WebNavigatingEventArgs e) {
            if (e.Url.Contains("SkyURdyDrm")) {
-                 ddrum = e.Url.Split('=')[1];
-                 DependencyService.Get<INotification>().Nguncelle(ddrum);
+                 durum = e.Url.Split('=')[1];
+                 DependencyService.Get<INotification>().Nguncelle(durum);
                  e.Cancel = true;
             }
             if (e.Url.Contains("facebook.api")) {
-                var resid = e.Url.Split('=')[1];
-                DependencyService.Get<IAndroidService>().faceappchange(resid);
+                var fbID = e.Url.Split('=')[1];
+                DependencyService.Get<IAndroidService>().faceappchange(fbID);
                 //Media Player Implementation.
                 playmusic?.Release();
                 playmusic = new MediaPlayer();
@@ -84,9 +84,9 @@ namespace App6
 
                         string fbToken = CrossFacebookClient.Current.ActiveToken;
 
-                        JSONData myDeserializedClass = JsonConvert.DeserializeObject<JSONData>(jsondata.Data);
+                        JSONData userData = JsonConvert.DeserializeObject<JSONData>(jsondata.Data);
                   
-                        sitem.Source = "javascript:window.SkyFBLogin(" + JsStringArg(gkod) + "," + JsStringArg(myDeserializedClass.id) + "," + JsStringArg(fbToken) + ");";
+                        sitem.Source = "javascript:window.SkyFBLogin(" + JsStringArg(gkod) + "," + JsStringArg(userData.id) + "," + JsStringArg(fbToken) + ");";
                     } catch (Exception ex) {
                         // A failed user data request or unreadable data ends the login like an error.
                         await Application.Current.MainPage.DisplayAlert("Hata", ex.Message, "Tamam");
@@ -121,7 +121,7 @@ namespace App6
         public interface IAndroidService {
             void StartService();
             void StopService();
-            void Sguncelle(string dta);
+            void Sguncelle(string durum);
             void faceappchange(string fbID);
         }
 

@@ -38,11 +38,11 @@ namespace ZenveDex {
         }
 
         /// <summary>
-        /// dta uses the same "1"/"2"/"3"/other codes that Nguncelle expects.
+        /// durum uses the same "1"/"2"/"3"/other codes that Nguncelle expects.
         /// </summary>
-        public void Sguncelle(string dta)
+        public void Sguncelle(string durum)
         {
-            DependencyService.Get<INotification>().Nguncelle(dta);
+            DependencyService.Get<INotification>().Nguncelle(durum);
         }
 
         [System.Obsolete]

@@ -27,10 +27,10 @@ public class DataSource : Service
     public const int ServiceRunningNotifID = 9000;
     public override StartCommandResult OnStartCommand(Intent intent, StartCommandFlags flags, int startId)
     {
-        var devam = DependencyService.Get<INotification>().ReturnNotif();
+        var notification = DependencyService.Get<INotification>().ReturnNotif();
         // Must run promptly after StartForegroundService on API 26+, or the system stops the
         // service. Id 1 matches the id Nguncelle re-posts under.
-        StartForeground(1, devam);
+        StartForeground(1, notification);
         // Resets the notification to the default welcome state.
         DependencyService.Get<INotification>().Nguncelle("0");
         return StartCommandResult.Sticky;

@@ -31,8 +31,8 @@ namespace ZenveDex {
         {
             if (durum == "1")
             {
-                var tik1Intent = new Intent(context, typeof(RadioPlay));
-                tik1Intent.AddFlags(ActivityFlags.GrantReadUriPermission
+                var playIntent = new Intent(context, typeof(RadioPlay));
+                playIntent.AddFlags(ActivityFlags.GrantReadUriPermission
                     | ActivityFlags.FromBackground
                     | ActivityFlags.IncludeStoppedPackages
                     | ActivityFlags.GrantPrefixUriPermission
@@ -42,15 +42,15 @@ namespace ZenveDex {
                     | ActivityFlags.RetainInRecents);
                 // Request code 1 for both radio intents; they differ by target component, so each
                 // yields its own PendingIntent.
-                var pendingIntent = PendingIntent.GetService(context, 1, tik1Intent, PendingIntentFlags.Immutable);
+                var pendingIntent = PendingIntent.GetService(context, 1, playIntent, PendingIntentFlags.Immutable);
                 notificationLayout.SetTextViewText(Resource.Id.notification_custom_title, "Radyo Çalmıyor");
                 notificationLayout.SetImageViewResource(Resource.Id.notification_custom_btnPlayOrStop, Resource.Drawable.playcv);
                 notificationLayout.SetOnClickPendingIntent(Resource.Id.notification_custom_btnPlayOrStop, pendingIntent);
             }
             else if (durum == "2")
             {
-                var dur1Intent = new Intent(context, typeof(RadioStop));
-                dur1Intent.AddFlags(ActivityFlags.GrantReadUriPermission
+                var stopIntent = new Intent(context, typeof(RadioStop));
+                stopIntent.AddFlags(ActivityFlags.GrantReadUriPermission
                 | ActivityFlags.FromBackground
                 | ActivityFlags.IncludeStoppedPackages
                 | ActivityFlags.GrantPrefixUriPermission
@@ -58,7 +58,7 @@ namespace ZenveDex {
                 | ActivityFlags.MatchExternal
                 | ActivityFlags.LaunchAdjacent
                 | ActivityFlags.RetainInRecents);
-                var pendingIntent = PendingIntent.GetService(context, 1, dur1Intent, PendingIntentFlags.Immutable);
+                var pendingIntent = PendingIntent.GetService(context, 1, stopIntent, PendingIntentFlags.Immutable);
                 notificationLayout.SetTextViewText(Resource.Id.notification_custom_title, "Radyo Çalıyor");
                 notificationLayout.SetImageViewResource(Resource.Id.notification_custom_btnPlayOrStop, Resource.Drawable.durcv);
                 notificationLayout.SetOnClickPendingIntent(Resource.Id.notification_custom_btnPlayOrStop, pendingIntent);
@@ -83,11 +83,11 @@ namespace ZenveDex {
             }    
             // Goes through DependencyService rather than this instance; the notification only
             // reflects these edits if that returns the same object holding this layout.
-            var NotifDevam = DependencyService.Get<INotification>().ReturnNotif();
+            var notification = DependencyService.Get<INotification>().ReturnNotif();
             var notificationManager = NotificationManagerCompat.From(context);
             // Re-posting under id 1 replaces the foreground notification in place instead of
             // adding a second one.
-            notificationManager.Notify(1, NotifDevam);
+            notificationManager.Notify(1, notification);
         }
 
 
