@@ -8,16 +8,16 @@ using Xamarin.Forms;
 using Xunit;
 
 /// <summary>
-/// Each job as the device runs it: MainActivity launched by the device, input lines handed to it,
+/// Each feature as the device runs it: MainActivity launched by the device, input lines handed to it,
 /// and what the device shows read from its output.
 /// </summary>
-public class JobTests
+public class AppTests
 {
     const string Page = "https://www.game-host.example/x?";
     readonly StringWriter output = new StringWriter();
     readonly Activity activity;
 
-    public JobTests()
+    public AppTests()
     {
         Console.SetOut(output);
         activity = Program.Launch();
